@@ -127,6 +127,7 @@ namespace EasyZAWeb.Designer
                             o.ParentItem = TheWebPage.PageItems[i].ParentItem;
                             o.TextInformation = TheWebPage.PageItems[i].TextInformation;
                             o.Width = TheWebPage.PageItems[i].Width;
+                            o.UseBorder = TheWebPage.PageItems[i].UseBorder;
                             // Runs only after every stored value has been copied onto the new
                             // item, and before the background below is applied to its control.
                             o.InitializeDesignerControl();
@@ -140,16 +141,16 @@ namespace EasyZAWeb.Designer
                                 // null one throws. The path is relative to the current working
                                 // directory. Image.FromFile throws if the file is missing and
                                 // keeps the file open while the image is in use.
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile("images\\" + TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName);
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile(Path.Combine("images", TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName));
 
-                                // Fit is shown as None, Scale as Stretch and Tile as Tile. Any
-                                // other style leaves the control's default layout.
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Fit)
+                                // Normal is shown as None, Stretch as Stretch and Tile as Tile,
+                                // as the property panel's radio buttons show them.
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Normal)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.None;
                                 }
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Scale)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Stretch)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.Stretch;
                                 }
@@ -184,19 +185,20 @@ namespace EasyZAWeb.Designer
                             o.ParentItem = TheWebPage.PageItems[i].ParentItem;
                             o.TextInformation = TheWebPage.PageItems[i].TextInformation;
                             o.Width = TheWebPage.PageItems[i].Width;
+                            o.UseBorder = TheWebPage.PageItems[i].UseBorder;
                             o.InitializeDesignerControl();
                             TheWebPage.PageItems[i] = o;
 
                             if (TheWebPage.PageItems[i].BackgroundImageInformation != null)
                             {
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile("images\\" + TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName);
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile(Path.Combine("images", TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName));
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Fit)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Normal)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.None;
                                 }
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Scale)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Stretch)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.Stretch;
                                 }
@@ -231,20 +233,21 @@ namespace EasyZAWeb.Designer
                             o.ParentItem = TheWebPage.PageItems[i].ParentItem;
                             o.TextInformation = TheWebPage.PageItems[i].TextInformation;
                             o.Width = TheWebPage.PageItems[i].Width;
+                            o.UseBorder = TheWebPage.PageItems[i].UseBorder;
                             // Only Image and LinkImage carry ImageFileData across. The other types
                             // do not copy it.
                             o.ImageFileData = TheWebPage.PageItems[i].ImageFileData;
                             o.InitializeDesignerControl();
  if (TheWebPage.PageItems[i].BackgroundImageInformation != null)
                             {
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile("images\\" + TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName);
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile(Path.Combine("images", TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName));
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Fit)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Normal)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.None;
                                 }
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Scale)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Stretch)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.Stretch;
                                 }
@@ -281,19 +284,20 @@ namespace EasyZAWeb.Designer
                             o.ParentItem = TheWebPage.PageItems[i].ParentItem;
                             o.TextInformation = TheWebPage.PageItems[i].TextInformation;
                             o.Width = TheWebPage.PageItems[i].Width;
+                            o.UseBorder = TheWebPage.PageItems[i].UseBorder;
                             o.ImageFileData = TheWebPage.PageItems[i].ImageFileData;
                             o.InitializeDesignerControl();
 
                             if (TheWebPage.PageItems[i].BackgroundImageInformation != null)
                             {
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile("images\\" + TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName);
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName.Length > 0) o.DesignerControl.BackgroundImage = System.Drawing.Image.FromFile(Path.Combine("images", TheWebPage.PageItems[i].BackgroundImageInformation.ImageFileName));
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Fit)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Normal)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.None;
                                 }
 
-                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Scale)
+                                if (TheWebPage.PageItems[i].BackgroundImageInformation.Style == ImageStyle.Stretch)
                                 {
                                     o.DesignerControl.BackgroundImageLayout = ImageLayout.Stretch;
                                 }

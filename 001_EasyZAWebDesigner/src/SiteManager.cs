@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using EasyZAWeb.Library;
 using EazyGraphics;
+using Label = System.Windows.Forms.Label;
 
 namespace EasyZAWeb.Designer
 {
@@ -642,11 +643,11 @@ namespace EasyZAWeb.Designer
 
                                 // File.Copy without overwrite throws if the target already exists,
                                 // so an earlier copy is deleted first.
-                                if (System.IO.File.Exists("images\\" + pi.BackgroundImageInformation .ImageFileName))
+                                if (System.IO.File.Exists(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName)))
                                 {
-                                    System.IO.File.Delete("images\\" + pi.BackgroundImageInformation.ImageFileName);
+                                    System.IO.File.Delete(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
                                 }
-                                System.IO.File.Copy(WorkingDirectory + "\\images\\" + pi.BackgroundImageInformation.ImageFileName, "images\\" + pi.BackgroundImageInformation.ImageFileName);
+                                System.IO.File.Copy(Path.Combine(WorkingDirectory, "images", pi.BackgroundImageInformation.ImageFileName), Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
 
                             }
                         }
@@ -680,11 +681,11 @@ namespace EasyZAWeb.Designer
                                 if (pi.BackgroundImageInformation.ImageFileName.Length > 0)
                                 {
 
-                                    if (System.IO.File.Exists("images\\" + pi.BackgroundImageInformation.ImageFileName))
+                                    if (System.IO.File.Exists(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName)))
                                     {
-                                        System.IO.File.Delete("images\\" + pi.BackgroundImageInformation.ImageFileName);
+                                        System.IO.File.Delete(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
                                     }
-                                    System.IO.File.Copy(WorkingDirectory + "\\images\\" + pi.BackgroundImageInformation.ImageFileName, "images\\" + pi.BackgroundImageInformation.ImageFileName);
+                                    System.IO.File.Copy(Path.Combine(WorkingDirectory, "images", pi.BackgroundImageInformation.ImageFileName), Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
 
                                 }
                             }

@@ -30,7 +30,7 @@ namespace EasyZAWeb.Library
             {
                 // Default link text is blue, not the black used by Label.
                 this.TextInformation = new TextInformation();
-                this.TextInformation.Colour = Color.Blue.ToString();
+                this.TextInformation.Colour = Color.Blue.Name;
                 this.TextInformation.Font = "";
                 this.TextInformation.Size = 12f;
             }

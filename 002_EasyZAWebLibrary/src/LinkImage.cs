@@ -36,7 +36,7 @@ namespace EasyZAWeb.Library
             if(this.TextInformation == null)
             {
                 this.TextInformation = new TextInformation();
-                this.TextInformation.Colour = Color.Black.ToString();
+                this.TextInformation.Colour = Color.Black.Name;
                 this.TextInformation.Font = "";
                 this.TextInformation.Size = 12f;
             }

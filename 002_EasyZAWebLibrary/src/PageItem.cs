@@ -728,11 +728,11 @@ namespace EasyZAWeb.Library
                         // An existing file with the same name is deleted first, because File.Copy
                         // without overwrite would fail. If the file is locked, the old copy stays
                         // and is what gets shown below.
-                        if (System.IO.File.Exists("images\\" + aDialog.SafeFileName))
+                        if (System.IO.File.Exists(Path.Combine("images", aDialog.SafeFileName)))
                         {
                             try
                             {
-                                System.IO.File.Delete("images\\" + aDialog.SafeFileName);
+                                System.IO.File.Delete(Path.Combine("images", aDialog.SafeFileName));
                             } 
                             catch
                             {
@@ -743,14 +743,14 @@ namespace EasyZAWeb.Library
                         // already in the folder.
                         try
                         {
-                            System.IO.File.Copy(aDialog.FileName, "images\\" + aDialog.SafeFileName);
+                            System.IO.File.Copy(aDialog.FileName, Path.Combine("images", aDialog.SafeFileName));
                         }
                         catch
                         {
                         }
                         // Image.FromFile keeps the file locked while the image is in use, which is
                         // why a later delete of the same name can fail above.
-                        this.designerControl.BackgroundImage = System.Drawing.Image.FromFile("images\\" + aDialog.SafeFileName);
+                        this.designerControl.BackgroundImage = System.Drawing.Image.FromFile(Path.Combine("images", aDialog.SafeFileName));
                         this.BackgroundImageInformation = new ImageInformation();
                         this.BackgroundImageInformation.ImageFileName = aDialog.SafeFileName;
 

@@ -39,7 +39,7 @@ namespace EasyZAWeb.Library
             if (TextInformation == null)
             {
                 TextInformation = new TextInformation();
-                TextInformation.Colour = System.Drawing.Color.Black.ToString();
+                TextInformation.Colour = System.Drawing.Color.Black.Name;
                 TextInformation.Font = "";
                 TextInformation.Size = 12;
             }
