@@ -61,6 +61,21 @@ namespace EasyZAWeb.Tests
             return page;
         }
 
+        /// <summary>
+        /// Opens the dialog with the panel's button and presses OK with nothing filled in, then
+        /// Cancel; true when a message came and the dialog stayed open until Cancel.
+        /// </summary>
+        private bool RefusesEmptyOK<TDialog>(string button)
+        {
+            List<string> messages = new List<string>();
+            bool stillOpen = false;
+            Ui.Answer(() => Press(button),
+                f => Ui.Click(f, "buttonOK"),
+                Ui.Message(messages),
+                f => { stillOpen = f is TDialog; Ui.Click(f, "buttonCancel"); });
+            return stillOpen && messages.Count == 1;
+        }
+
         private string Preview()
         {
             Ui.Opening(() => Ui.Click(designer, "buttonPreview"));
@@ -230,16 +245,8 @@ namespace EasyZAWeb.Tests
         {
             SystemWideInformation.AvailablePages = new List<string> { "Main" };
             PageItem item = Add("LinkImage");
-            List<string> messages = new List<string>();
-            bool stillOpen = false;
 
-            Ui.Answer(() => Press("[NONE]"),
-                f => Ui.Click(f, "buttonOK"),
-                Ui.Message(messages),
-                f => { stillOpen = f is ClickActionDesigner; Ui.Click(f, "buttonCancel"); });
-
-            Assert.Single(messages);
-            Assert.True(stillOpen);
+            Assert.True(RefusesEmptyOK<ClickActionDesigner>("[NONE]"));
             Assert.Null(item.ClickActionInformation);
         }
 
@@ -263,16 +270,8 @@ namespace EasyZAWeb.Tests
         public void YouTubeVideo_EmptyAddressIsRefusedAndCancelKeepsTheItem()
         {
             PageItem item = Add("YouTube Video");
-            List<string> messages = new List<string>();
-            bool stillOpen = false;
 
-            Ui.Answer(() => Press("Set"),
-                f => Ui.Click(f, "buttonOK"),
-                Ui.Message(messages),
-                f => { stillOpen = f is FormYouTubeVid; Ui.Click(f, "buttonCancel"); });
-
-            Assert.Single(messages);
-            Assert.True(stillOpen);
+            Assert.True(RefusesEmptyOK<FormYouTubeVid>("Set"));
             Assert.Null(item.YouTubeInformation);
         }
 
