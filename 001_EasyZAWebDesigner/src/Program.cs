@@ -11,6 +11,9 @@ namespace EasyZAWeb.Designer
         [STAThread]
         static void Main()
         {
+            // Mono ends the program on an error that a handler leaves (such as opening a page
+            // through the shell, which Mono can't do); .NET shows it and goes on, and so does this.
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             Application.Run(new SiteManager());
         }
     }
