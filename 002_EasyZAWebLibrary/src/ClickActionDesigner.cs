@@ -19,13 +19,14 @@ namespace EasyZAWeb.Library
         public ClickActionDesigner(string[] pages)
         {
             InitializeComponent();
-            listBoxPages.Items.AddRange(pages);
+            // A page without a name is listed as an empty entry; Generate writes it as ".html".
+            listBoxPages.Items.AddRange(Array.ConvertAll(pages, aPage => aPage ?? ""));
         }
 
         public ClickActionDesigner(string[] pages, ClickActionInformation theActionInformation)
             : this(pages)
         {
-            foreach (string aPage in pages)
+            foreach (string aPage in listBoxPages.Items)
             {
                 if (aPage + ".html" == theActionInformation.HREF)
                     listBoxPages.SelectedItem = aPage;

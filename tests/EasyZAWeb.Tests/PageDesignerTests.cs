@@ -225,19 +225,32 @@ namespace EasyZAWeb.Tests
         [Fact]
         public void LinkAction_ChosenPageBecomesTheLinkTarget()
         {
-            SystemWideInformation.AvailablePages = new List<string> { "Main", "About" };
+            // A site page without a name (a copy of the main page as New Site writes it) is listed
+            // empty and links to the file Generate writes for it.
+            SystemWideInformation.AvailablePages = new List<string> { "Main", null, "About" };
             PageItem item = Add("Link");
             Button action = Ui.ByText<Button>(Props, "[NONE]");
+            List<object> preselected = new List<object>();
+            List<string> html = new List<string>();
 
-            Ui.Answer(() => action.PerformClick(), f =>
+            foreach (string page in new[] { "About", "", null })
             {
-                Ui.Named<ListBox>(f, "listBoxPages").SelectedItem = "About";
-                Ui.Click(f, "buttonOK");
-            });
+                Ui.Answer(() => action.PerformClick(), f =>
+                {
+                    ListBox pages = Ui.Named<ListBox>(f, "listBoxPages");
+                    Assert.Equal(new object[] { "Main", "", "About" }, pages.Items.Cast<object>());
+                    preselected.Add(pages.SelectedItem);
+                    pages.SelectedItem = page;
+                    Ui.Click(f, page == null ? "buttonCancel" : "buttonOK");
+                });
+                html.Add(item.GenerateHTMLDiv());
+            }
 
-            Assert.Equal("About.html", item.ClickActionInformation.HREF);
-            Assert.Equal("About", action.Text);
-            Assert.Contains("<a href=\"About.html\">", item.GenerateHTMLDiv());
+            Assert.Equal(new object[] { null, "About", "" }, preselected);
+            Assert.Contains("<a href=\"About.html\">", html[0]);
+            Assert.Contains("<a href=\".html\">", html[1]);
+            Assert.Equal(html[1], html[2]);
+            Assert.Equal("", action.Text);
         }
 
         [Fact]

@@ -22,6 +22,8 @@ namespace EasyZAWeb.Tests
         protected UiTest()
         {
             Directory.CreateDirectory(Dir);
+            // Mono's file dialogs open in the desktop folder and first show a message where it is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Environment.CurrentDirectory = Dir;
             EasyZAWeb.Library.SystemWideInformation.CurrentSelectedItem = null;
         }
@@ -88,18 +90,19 @@ namespace EasyZAWeb.Tests
         /// <summary>
         /// Runs press; each time another window comes to the top while it runs (a dialog, a
         /// message box, or the dialog again once a message box closes), the next step answers it.
-        /// A window that no step is left for is closed and fails the test.
+        /// The window on top when it began is never answered. A window that no step is left for
+        /// is closed and fails the test.
         /// </summary>
         public static void Answer(Action press, params Action<Form>[] steps)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
             List<string> errors = new List<string>();
-            Form last = Top();
+            Form first = Top(), last = first;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 Form top = Top();
-                if (top == null || top == last) return;
+                if (top == null || top == last || top == first) return;
                 last = top;
                 Action<Form> step = queue.Count > 0 ? queue.Dequeue() : f => { errors.Add("unexpected window: " + f.Text); f.Close(); };
                 top.BeginInvoke((MethodInvoker)(() =>
