@@ -356,6 +356,8 @@ namespace EasyZAWeb.Designer
         private void buttonNewSite_Click(object sender, EventArgs e)
         {
 
+            // The open site comes back if the save dialog is cancelled.
+            WebSite openWebsite = TheWebsite;
             TheWebsite = new WebSite();
             TheWebsite.MainPage = new WebPage();
             TheWebsite.MainPage.PageName = "Main";
@@ -368,12 +370,19 @@ namespace EasyZAWeb.Designer
                 TheWebsite = new WebSite();
                 TheWebsite.MainPage = new WebPage();
                 IoHelper.WriteSiteFile(s.FileName, TheWebsite);
+                // The old site's page nodes go, as Open Site rebuilds the tree.
+                treeViewSite.Nodes[0].Nodes.Clear();
+                treeViewSite.Nodes[0].Nodes.Add("Main Page");
+                // A selected page node went with them, so the page boxes follow the selection again.
+                treeViewSite_AfterSelect(treeViewSite, null);
                 treeViewSite.Nodes[0].Nodes[0].Tag = TheWebsite.MainPage;
                 buttonAddPage.Enabled = true;
                 treeViewSite.Enabled = true;
                 buttonCreateSite.Enabled = true;
                 treeViewSite.ExpandAll();
             }
+            else
+                TheWebsite = openWebsite;
 
             SystemWideInformation.AvailablePages = new List<string>();
             SystemWideInformation.AvailablePages.Add("Main");
@@ -406,6 +415,7 @@ namespace EasyZAWeb.Designer
 
             // The whole site is saved after the editor closes, whatever the dialog result.
             IoHelper.WriteSiteFile(currentFileName, TheWebsite);
+            pd.Dispose();
             
         }
 
@@ -419,6 +429,8 @@ namespace EasyZAWeb.Designer
                 // i + 1, in list order.
                 treeViewSite.Nodes[0].Nodes.Clear();
                 treeViewSite.Nodes[0].Nodes.Add("Main Page");
+                // A selected page node went with them, so the page boxes follow the selection again.
+                treeViewSite_AfterSelect(treeViewSite, null);
 
                 currentFileName = s.FileName;
 
@@ -520,8 +532,8 @@ namespace EasyZAWeb.Designer
                     richTextBoxPageDescription.Text = p.PageDescription;
                     richTextBoxPageKeywords.Text = p.PageKeywords;
                     // Under "Site Pages", index 0 is always the main page node, so the main page's
-                    // name cannot be edited. The root "Site Pages" node has no Tag, so it leaves b
-                    // false and disables everything.
+                    // name cannot be edited, nor the page removed. The root "Site Pages" node has no
+                    // Tag, so it leaves b false and disables everything.
                     if (treeViewSite.SelectedNode.Index != 0)
                     {
                         textBoxPageName.Enabled = true;
@@ -534,7 +546,7 @@ namespace EasyZAWeb.Designer
                     richTextBoxPageDescription.Enabled = true;
                     richTextBoxPageKeywords.Enabled = true;
                     buttonEditPage.Enabled = true;
-                    buttonRemovePage.Enabled = true;
+                    buttonRemovePage.Enabled = treeViewSite.SelectedNode.Index != 0;
 
                 }
 
@@ -561,10 +573,12 @@ namespace EasyZAWeb.Designer
 
 
             bool DidCopy = false;
+            // This creates the list on first use; sites built by the new-site path start without
+            // one.
+            if (TheWebsite.SitePages == null) TheWebsite.SitePages = new List<WebPage>();
 
-            // If no node is selected, the selected node has no page, or SitePages is null, the
-            // cast or Add throws. The catch then falls through to adding a blank page, as a "No"
-            // answer does.
+            // If no node is selected or the selected node has no page, the cast or the copy
+            // throws. The catch then falls through to adding a blank page, as a "No" answer does.
             try
             {
                 WebPage p = (WebPage)treeViewSite.SelectedNode.Tag;
@@ -602,9 +616,6 @@ namespace EasyZAWeb.Designer
 
                 WebPage o = new WebPage();
                 o.PageName = "New Page";
-                // This creates the list on first use; sites built by the new-site path start
-                // without one.
-                if (TheWebsite.SitePages == null) TheWebsite.SitePages = new List<WebPage>();
                 TheWebsite.SitePages.Add(o);
                 this.treeViewSite.Nodes[0].Nodes.Add(o.PageName, o.PageName).Tag = TheWebsite.SitePages[TheWebsite.SitePages.Count - 1];
             }
@@ -622,65 +633,29 @@ namespace EasyZAWeb.Designer
             if (fbd.ShowDialog() == DialogResult.OK)
             {
                 System.IO.Directory.SetCurrentDirectory(fbd.SelectedPath);
-
-                //Create an images folder
-                System.IO.Directory.CreateDirectory("images");
-
-                //Create the main page
-
-                HTMLPage p = new HTMLPage();
-                p.Start("none");
-                // A main page with no items still produces Default.html and Main.html, holding
-                // only what Start and Stop emit.
-                if (TheWebsite.MainPage.PageItems != null)
+                // The starting directory comes back however generation ends.
+                try
                 {
-                    foreach (PageItem pi in TheWebsite.MainPage.PageItems)
+                    //Create an images folder
+                    System.IO.Directory.CreateDirectory("images");
+
+                    //Create the main page
+
+                    HTMLPage p = new HTMLPage();
+                    p.Start("none");
+                    // A main page with no items still produces Default.html and Main.html, holding
+                    // only what Start and Stop emit.
+                    if (TheWebsite.MainPage.PageItems != null)
                     {
-                        if (pi.BackgroundImageInformation != null)
+                        foreach (PageItem pi in TheWebsite.MainPage.PageItems)
                         {
-                            if (pi.BackgroundImageInformation.ImageFileName.Length > 0)
-                            {
-
-                                // File.Copy without overwrite throws if the target already exists,
-                                // so an earlier copy is deleted first.
-                                if (System.IO.File.Exists(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName)))
-                                {
-                                    System.IO.File.Delete(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
-                                }
-                                System.IO.File.Copy(Path.Combine(WorkingDirectory, "images", pi.BackgroundImageInformation.ImageFileName), Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
-
-                            }
-                        }
-                        p.AddHTMLControl(pi);
-                    }
-
-                }
-                else
-                {
-                    System.Windows.Forms.MessageBox.Show("Main Page does not contain any items");
-                }
-                p.Stop();
-                System.IO.File.WriteAllText("Default.html", p.ToString());
-                // The main page is also written as Main.html, because "Main" is its link name in
-                // AvailablePages and other pages are written as PageName + ".html".
-                System.IO.File.WriteAllText("Main.html", p.ToString());
-
-                if (TheWebsite.SitePages != null)
-                {
-                    for (int i = 0; i < TheWebsite.SitePages.Count; i++)
-                    {
-
-                        HTMLPage pp = new HTMLPage();
-                        pp.Start("none");
-
-                        foreach (PageItem pi in TheWebsite.SitePages[i].PageItems)
-                        {
-
                             if (pi.BackgroundImageInformation != null)
                             {
                                 if (pi.BackgroundImageInformation.ImageFileName.Length > 0)
                                 {
 
+                                    // File.Copy without overwrite throws if the target already exists,
+                                    // so an earlier copy is deleted first.
                                     if (System.IO.File.Exists(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName)))
                                     {
                                         System.IO.File.Delete(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
@@ -689,22 +664,63 @@ namespace EasyZAWeb.Designer
 
                                 }
                             }
-                            pp.AddHTMLControl(pi);
+                            p.AddHTMLControl(pi);
                         }
-                        pp.Stop();
-                        // The file name is the page name. Two pages with the same name, such as a
-                        // fresh copy and its source, write the same file, and the later page wins.
-                        System.IO.File.WriteAllText(TheWebsite.SitePages[i].PageName + ".html", pp.ToString());
+
+                    }
+                    else
+                    {
+                        System.Windows.Forms.MessageBox.Show("Main Page does not contain any items");
+                    }
+                    p.Stop();
+                    System.IO.File.WriteAllText("Default.html", p.ToString());
+                    // The main page is also written as Main.html, because "Main" is its link name in
+                    // AvailablePages and other pages are written as PageName + ".html".
+                    System.IO.File.WriteAllText("Main.html", p.ToString());
+
+                    if (TheWebsite.SitePages != null)
+                    {
+                        for (int i = 0; i < TheWebsite.SitePages.Count; i++)
+                        {
+
+                            HTMLPage pp = new HTMLPage();
+                            pp.Start("none");
+
+                            foreach (PageItem pi in TheWebsite.SitePages[i].PageItems)
+                            {
+
+                                if (pi.BackgroundImageInformation != null)
+                                {
+                                    if (pi.BackgroundImageInformation.ImageFileName.Length > 0)
+                                    {
+
+                                        if (System.IO.File.Exists(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName)))
+                                        {
+                                            System.IO.File.Delete(Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
+                                        }
+                                        System.IO.File.Copy(Path.Combine(WorkingDirectory, "images", pi.BackgroundImageInformation.ImageFileName), Path.Combine("images", pi.BackgroundImageInformation.ImageFileName));
+
+                                    }
+                                }
+                                pp.AddHTMLControl(pi);
+                            }
+                            pp.Stop();
+                            // The file name is the page name. Two pages with the same name, such as a
+                            // fresh copy and its source, write the same file, and the later page wins.
+                            System.IO.File.WriteAllText(TheWebsite.SitePages[i].PageName + ".html", pp.ToString());
+
+                        }
 
                     }
 
+                    // Opens Default.html with the shell's default handler while the output folder is
+                    // still current.
+                    System.Diagnostics.Process.Start("Default.html");
                 }
-
-                // Opens Default.html with the shell's default handler while the output folder is
-                // still current.
-                System.Diagnostics.Process.Start("Default.html");
-
-                System.IO.Directory.SetCurrentDirectory(WorkingDirectory);
+                finally
+                {
+                    System.IO.Directory.SetCurrentDirectory(WorkingDirectory);
+                }
             }
         }
 

@@ -50,14 +50,14 @@ namespace EasyZAWeb.Library
             // Stretch leaves out background-image, because the img added below fills the box
             // instead. Example: a 200 by 100 control at 10,20 gives left:10px; top:20px;
             // width:200px; height:100px.
-            String aDivString = "<div name=\"Image\" " + "style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden" + (BackgroundImageInformation.Style != ImageStyle.Stretch ? "; background-image: url('images/" + BackgroundImageInformation.ImageFileName + "')" : "") + ";" + repeatStyle + ";\">";
+            String aDivString = "<div name=\"Image\" " + "style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden" + (BackgroundImageInformation.Style != ImageStyle.Stretch ? "; background-image: url('images/" + BackgroundImageInformation.ImageFileName.Replace("'", "%27") + "')" : "") + ";" + repeatStyle + ";\">";
 
 
             // Only Stretch adds an img sized to the designer control, so the picture scales to the
             // box.
             if(BackgroundImageInformation.Style == ImageStyle.Stretch)
             {
-                aDivString += "<img src='images/" + BackgroundImageInformation.ImageFileName + "'width=" + designerControl.Width + " px height=" + designerControl.Height + " px>";
+                aDivString += "<img src='images/" + BackgroundImageInformation.ImageFileName.Replace("'", "%27") + "'width=" + designerControl.Width + " px height=" + designerControl.Height + " px>";
             }
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -39,8 +40,9 @@ namespace EasyZAWeb.Library
             
             if (BackgroundImageInformation.Style == ImageStyle.Normal)
                 repeatStyle = "background-repeat:no-repeat";
-            // Font size is written in pt from TextInformation.Size, so 12 gives font-size:12pt.
-            String aDivString = "<div name=\"Label\" " + " style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden; background-image: url(images/" + BackgroundImageInformation.ImageFileName + "); " + repeatStyle + "; font-size:" + this.TextInformation.Size + "pt; font-family:" + this.TextInformation.Font + "; color:" + this.TextInformation.Colour + ";\">";
+            // Font size is written in pt from TextInformation.Size, so 12 gives font-size:12pt, and
+            // 12.5 gives 12.5pt in every culture. UseBorder underlines the text, as in the designer.
+            String aDivString = "<div name=\"Label\" " + " style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden; background-image: url(images/" + BackgroundImageInformation.ImageFileName + "); " + repeatStyle + "; font-size:" + this.TextInformation.Size.ToString(CultureInfo.InvariantCulture) + "pt; font-family:" + this.TextInformation.Font + "; color:" + this.TextInformation.Colour + ";" + (UseBorder ? " text-decoration:underline;" : "") + "\">";
             
             
             

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -44,9 +45,11 @@ namespace EasyZAWeb.Library
             if (BackgroundImageInformation.Style == ImageStyle.Normal)
                 repeatStyle = "background-repeat:no-repeat";
             // The div is named Label, the same name the Label item writes.
-            String aDivString = "<div name=\"Label\"" + " style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden; background-image: url(images/" + BackgroundImageInformation.ImageFileName + "); " + repeatStyle + "; font-size:" + this.TextInformation.Size + "pt; font-family:" + this.TextInformation.Font + "; color:" + this.TextInformation.Colour + ";\">";
+            String aDivString = "<div name=\"Label\"" + " style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden; background-image: url(images/" + BackgroundImageInformation.ImageFileName + "); " + repeatStyle + "; font-size:" + this.TextInformation.Size.ToString(CultureInfo.InvariantCulture) + "pt; font-family:" + this.TextInformation.Font + "; color:" + this.TextInformation.Colour + ";\">";
             // The designer text is inserted as it is, and newlines are not turned into br here.
-            aDivString += "<a href=\"" + href+ "\">" + designerControl.Text + "</a>";
+            // The link takes the div's colour and is underlined only with UseBorder, as in the
+            // designer; a browser's own link style would make it blue and underlined.
+            aDivString += "<a href=\"" + href+ "\" style=\"color:inherit; text-decoration:" + (UseBorder ? "underline" : "none") + "\">" + designerControl.Text + "</a>";
 
             aDivString += @" </div>";
 

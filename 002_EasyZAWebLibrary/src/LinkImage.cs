@@ -47,7 +47,7 @@ namespace EasyZAWeb.Library
 
             // Stretch leaves out background-image so only the scaled img shows; other styles write
             // the file both as background and as img.
-            String aDivString = "<div name=\"LinkImage\" " + "style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden;border: 6px" + (BackgroundImageInformation.Style != ImageStyle.Stretch ? "; background-image: url('images/" + BackgroundImageInformation.ImageFileName + "')" : "") + ";" + repeatStyle + ";\">";
+            String aDivString = "<div name=\"LinkImage\" " + "style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:" + designerControl.Width + "px; " + "height:" + designerControl.Height + "px; " + "overflow:hidden;border: 6px" + (BackgroundImageInformation.Style != ImageStyle.Stretch ? "; background-image: url('images/" + BackgroundImageInformation.ImageFileName.Replace("'", "%27") + "')" : "") + ";" + repeatStyle + ";\">";
 
             // Always true here, since a null value was replaced at the top of the method.
             if(BackgroundImageInformation != null)
@@ -66,11 +66,11 @@ namespace EasyZAWeb.Library
               // the img at its natural size.
               if(BackgroundImageInformation != null && BackgroundImageInformation.Style == ImageStyle.Stretch)
               {
-                  aDivString += "<a href=\"" + clickActionInformation + "\"><img border=\"" + borderText + "\" width=" + designerControl.Width + "px height=" + designerControl.Height + "px src=' images/" + BackgroundImageInformation.ImageFileName + "'></a>";
+                  aDivString += "<a href=\"" + clickActionInformation + "\"><img border=\"" + borderText + "\" width=" + designerControl.Width + "px height=" + designerControl.Height + "px src=' images/" + BackgroundImageInformation.ImageFileName.Replace("'", "%27") + "'></a>";
               }
               else
               {
-                  aDivString += "<a href=\"" + clickActionInformation + "\"><img border=\"" + borderText + "\" src= 'images/" + BackgroundImageInformation.ImageFileName + "'></a>";
+                  aDivString += "<a href=\"" + clickActionInformation + "\"><img border=\"" + borderText + "\" src= 'images/" + BackgroundImageInformation.ImageFileName.Replace("'", "%27") + "'></a>";
               }
             }
 

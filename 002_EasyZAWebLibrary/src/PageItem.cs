@@ -76,8 +76,7 @@ namespace EasyZAWeb.Library
         {
             PageItem aPageItem = null;
             // The match is on the exact runtime type. A type not listed here, such as Menu or
-            // Heading, leaves aPageItem null and the first assignment below throws
-            // NullReferenceException.
+            // Heading, is made below through its (Form, Panel) constructor.
             if (this.GetType() == typeof(Image))
             {
                 Image theImage = (Image)this;
@@ -121,6 +120,13 @@ namespace EasyZAWeb.Library
                 YouTubeVideo aYouTube = new YouTubeVideo(ParentForm, ParentPropertyPanel);
                 aPageItem = aYouTube;
             }
+            // Such a type makes no control of its own, so it gets the plain one that
+            // InitializeDesignerControl gives it.
+            if (aPageItem == null)
+            {
+                aPageItem = (PageItem)Activator.CreateInstance(this.GetType(), ParentForm, ParentPropertyPanel);
+                aPageItem.designerControl = new System.Windows.Forms.Control();
+            }
                             
             // Every state member is copied, including the drag and size flags, so a clone taken in
             // the middle of a drag carries the same mouse state.
@@ -145,9 +151,8 @@ namespace EasyZAWeb.Library
             aPageItem.originalHeight = this.originalHeight;
             aPageItem.originalWidth = this.originalWidth;
             aPageItem.ParentItem = this.ParentItem;
-            // This overwrites the ParentPropertyPanel passed to the constructor with the source
-            // item's panel.
-            aPageItem.ParentPropertyPanel = this.ParentPropertyPanel;            
+            // The clone keeps the panel it was given, not the source item's.
+            aPageItem.ParentPropertyPanel = ParentPropertyPanel;            
             aPageItem.TextInformation = this.TextInformation;
             aPageItem.UseBorder = this.UseBorder;
             aPageItem.wasMovedBeforeClick = this.wasMovedBeforeClick;                        
@@ -173,8 +178,8 @@ namespace EasyZAWeb.Library
         public PageItem CloneItem()
         {
             PageItem aPageItem = null;
-            // As in the other overload, only these exact types are handled. Any other type leaves
-            // aPageItem null and fails on the first assignment.
+            // As in the other overload, these exact types are matched, and any other type is made
+            // below through its (Form, Panel) constructor, with no form or panel.
             if (this.GetType() == typeof(Image))
             {
                 Image theImage = (Image)this;
@@ -218,6 +223,8 @@ namespace EasyZAWeb.Library
                 YouTubeVideo aYouTube = new YouTubeVideo();
                 aPageItem = aYouTube;
             }
+            if (aPageItem == null)
+                aPageItem = (PageItem)Activator.CreateInstance(this.GetType(), new object[] { null, null });
                             
             aPageItem.BackColor = this.BackColor;
             aPageItem.BackgroundImageInformation = this.BackgroundImageInformation;
@@ -270,8 +277,8 @@ namespace EasyZAWeb.Library
         {
             if (!IsDesignerMouseDown)
             {
-                // Left edge band: e.X from -5 to 5. Both the left and the right band arm the same
-                // width resize.
+                // Left edge band: e.X from -5 to 5. Both the left and the right band arm the width
+                // resize; the press point then tells which edge moves.
                 if (e.X <= 5 && e.X >= -5)
                 {
                     originalWidth = designerControl.Width;
@@ -329,7 +336,15 @@ namespace EasyZAWeb.Library
                             // Multiplying by 100 and then dividing by 100 in integer arithmetic
                             // returns e.Location.X unchanged. With originalWidth 100, a press at X
                             // 98 and a current X 120, the new width is 100 + 120 - 98 = 122.
-                            designerControl.Width = (originalWidth + e.Location.X * 100 / 100) - DesignerMouseXOffset;
+                            // A press in the left band moves the left edge: the control moves with
+                            // the pointer and widens by as much as it moved left.
+                            if (DesignerMouseXOffset <= 5)
+                            {
+                                designerControl.Location = new Point(designerControl.Location.X + e.Location.X - DesignerMouseXOffset, designerControl.Location.Y);
+                                designerControl.Width = designerControl.Width - e.Location.X + DesignerMouseXOffset;
+                            }
+                            else
+                                designerControl.Width = (originalWidth + e.Location.X * 100 / 100) - DesignerMouseXOffset;
                             // A width of zero or less is clamped to 10, so the control never
                             // collapses out of reach.
                             if (designerControl.Width <= 0)
@@ -351,8 +366,15 @@ namespace EasyZAWeb.Library
                         if (e.Location.Y != 0 && designerControl.Height != 0)
                         {
                             // Same rule as the width. With originalHeight 50, a press at Y 48 and
-                            // a current Y 60, the new height is 50 + 60 - 48 = 62.
-                            designerControl.Height = (originalHeight + e.Location.Y * 100 / 100) - DesignerMouseYOffset;
+                            // a current Y 60, the new height is 50 + 60 - 48 = 62. A press in the
+                            // top band moves the top edge.
+                            if (DesignerMouseYOffset <= 5)
+                            {
+                                designerControl.Location = new Point(designerControl.Location.X, designerControl.Location.Y + e.Location.Y - DesignerMouseYOffset);
+                                designerControl.Height = designerControl.Height - e.Location.Y + DesignerMouseYOffset;
+                            }
+                            else
+                                designerControl.Height = (originalHeight + e.Location.Y * 100 / 100) - DesignerMouseYOffset;
                             if (designerControl.Height <= 0)
                             {
                                 designerControl.Height = 10;
@@ -458,9 +480,9 @@ namespace EasyZAWeb.Library
             lblImage.Text = "Image: ";
             aPanel.Controls.Add(lblImage);
             Button btnImage = new Button();
-            // The button caption records the state. "Set" means no background image, and "Clear"
-            // means one is present. aImageButton_Click reads this text to decide what to do.
-            if (BackgroundImageInformation == null)
+            // The button caption records the state. "Set" means no background image or video, and
+            // "Clear" means one is present. aImageButton_Click reads this text to decide what to do.
+            if ((BackgroundImageInformation == null || String.IsNullOrEmpty(BackgroundImageInformation.ImageFileName)) && (YouTubeInformation == null || String.IsNullOrEmpty(YouTubeInformation.YouTubeURL)))
                 btnImage.Text = "Set";
             else
                 btnImage.Text = "Clear";
@@ -480,7 +502,8 @@ namespace EasyZAWeb.Library
             lblAction.Text = "Link Action";
             aPanel.Controls.Add(lblAction);
             Button btnAction = new Button();
-            btnAction.Text = "[NONE]";
+            // The caption shows the item's link target, as the dialog leaves it.
+            btnAction.Text = ClickActionInformation != null ? ClickActionInformation.DesignerDisplayString : "[NONE]";
             btnAction.AutoSize = true;
             aPanel.Controls.Add(btnAction);
 
@@ -714,6 +737,9 @@ namespace EasyZAWeb.Library
                 if (((Button)sender).Text == "Set")
                 {
                     aDialog = new OpenFileDialog();
+                    // The dialog leaves the working directory as it was, so "images" below stays the
+                    // site's folder and not the chosen file's.
+                    aDialog.RestoreDirectory = true;
                     if (aDialog.ShowDialog() == DialogResult.OK)
                     {
                         // The raw bytes are kept on the item in ImageFileData.
@@ -765,7 +791,7 @@ namespace EasyZAWeb.Library
                 {
                     ((Button)sender).Text = "Set";
                     // Clearing leaves an ImageInformation with an empty file name rather than
-                    // null. The property panel then shows "Clear" when it is next rebuilt.
+                    // null. The property panel then shows "Set" when it is next rebuilt.
                     this.BackgroundImageInformation = new ImageInformation();
                     this.designerControl.BackgroundImage = null;
                     this.BackgroundImageInformation.ImageFileName = "";

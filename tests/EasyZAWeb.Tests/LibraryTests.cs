@@ -65,7 +65,7 @@ namespace EasyZAWeb.Tests
             video.YouTubeInformation = new YouTubeInformation { YouTubeURL = "https://v/1" };
 
             string linkHtml = link.GenerateHTMLDiv();
-            Assert.Contains("<a href=\"About.html\">Go</a>", linkHtml);
+            Assert.Contains("<a href=\"About.html\" style=\"color:inherit; text-decoration:none\">Go</a>", linkHtml);
             Assert.Contains("color:Blue;", linkHtml);
             string labelHtml = Placed<Label>("One\nTwo").GenerateHTMLDiv();
             Assert.Contains("color:Black;\">One<br>Two </div>", labelHtml);
@@ -108,7 +108,7 @@ namespace EasyZAWeb.Tests
 
             Assert.StartsWith("<html>", html);
             Assert.Contains("<body style=\"background:none\">", html);
-            Assert.Contains("<a href=\"About.html\">Item 0</a>", html);
+            Assert.Contains("<a href=\"About.html\" style=\"color:inherit; text-decoration:underline\">Item 0</a>", html);
             Assert.Contains("left:10px; top:5px; width:60px; height:30px;", html);
             Assert.EndsWith("</html>", html.TrimEnd());
         }
@@ -145,10 +145,12 @@ namespace EasyZAWeb.Tests
         [Fact]
         public void CloneItem_CopiesEachKindWithAndWithoutAForm()
         {
-            foreach (Type kind in Kinds)
+            // Menu is not listed; it gets the plain control an item without its own has.
+            foreach (Type kind in Kinds.Concat(new[] { typeof(EasyZAWeb.Library.Menu) }))
             {
                 PageItem item = (PageItem)Activator.CreateInstance(kind, form, panel);
                 item.ControlInformation = new DesignerControlInformation { ControlX = 7, ControlY = 8, ControlWidth = 90, ControlHeight = 20, ControlText = "Copied" };
+                item.InitializeDesignerControl();
                 item.UseBorder = true;
 
                 PageItem plain = item.CloneItem();

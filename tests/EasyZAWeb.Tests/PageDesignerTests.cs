@@ -120,6 +120,13 @@ namespace EasyZAWeb.Tests
             Assert.Equal(new Point(60, 55), c.Location);
             Assert.Equal(115, designer.TheWebPage.PageItems[0].ControlInformation.ControlWidth);
 
+            // The top-left corner dragged up and left moves those edges out.
+            Ui.Raise(c, "OnMouseMove", Ui.At(2, 2));
+            Ui.Raise(c, "OnMouseDown", Ui.At(2, 2));
+            Ui.Raise(c, "OnMouseMove", Ui.At(-8, -3));
+            Ui.Raise(c, "OnMouseUp", Ui.At(-8, -3));
+            Assert.Equal(new Rectangle(50, 50, 125, 45), c.Bounds);
+
             Ui.Raise(c, "OnMouseHover", EventArgs.Empty);
             Assert.Equal(Color.DodgerBlue, c.BackColor);
             Ui.Raise(c, "OnMouseLeave", EventArgs.Empty);
@@ -247,8 +254,8 @@ namespace EasyZAWeb.Tests
             }
 
             Assert.Equal(new object[] { null, "About", "" }, preselected);
-            Assert.Contains("<a href=\"About.html\">", html[0]);
-            Assert.Contains("<a href=\".html\">", html[1]);
+            Assert.Contains("<a href=\"About.html\" style=", html[0]);
+            Assert.Contains("<a href=\".html\" style=", html[1]);
             Assert.Equal(html[1], html[2]);
             Assert.Equal("", action.Text);
         }
@@ -334,6 +341,8 @@ namespace EasyZAWeb.Tests
             }
             Assert.Equal(LinkBehavior.AlwaysUnderline, ((LinkLabel)items[0].DesignerControl).LinkBehavior);
             Assert.True(items[1].DesignerControl.Font.Underline);
+            Assert.Contains("text-decoration:underline\">", items[0].GenerateHTMLDiv());
+            Assert.Contains("text-decoration:underline;\">", items[1].GenerateHTMLDiv());
         }
 
         [Fact]

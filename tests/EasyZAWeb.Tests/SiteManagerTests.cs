@@ -64,6 +64,13 @@ namespace EasyZAWeb.Tests
         [Fact]
         public void NewSite_WritesEmptySiteAndEnablesTheTree()
         {
+            // Cancelled, it keeps the open site and its file.
+            string opened = OpenSite(Page("About"));
+            Select("About");
+            Ui.Answer(() => Ui.Click(manager, "buttonNewSite"), Ui.Press("Cancel"));
+            Ui.Named<TextBox>(manager, "textBoxPageTitle").Text = "Kept";
+            Assert.Equal("Kept", IoHelper.ReadSiteFile(opened).SitePages.Single().PageTitle);
+
             string file = Path.Combine(Dir, "new.ezSite");
             Ui.Answer(() => Ui.Click(manager, "buttonNewSite"), Ui.Choose(file));
 
@@ -73,6 +80,8 @@ namespace EasyZAWeb.Tests
             Assert.True(Tree.Enabled);
             Assert.True(Ui.Named<Button>(manager, "buttonAddPage").Enabled);
             Assert.True(Ui.Named<Button>(manager, "buttonCreateSite").Enabled);
+            Assert.Equal(new[] { "Main Page" }, NodeTexts());
+            Assert.False(Ui.Named<TextBox>(manager, "textBoxPageTitle").Enabled);
         }
 
         [Fact]
@@ -160,6 +169,8 @@ namespace EasyZAWeb.Tests
 
             Assert.Equal(new[] { "Main Page", "Contact" }, NodeTexts());
             Assert.Equal(new[] { "Contact" }, IoHelper.ReadSiteFile(file).SitePages.Select(p => p.PageName));
+            Select("Main Page");
+            Assert.False(Ui.Named<Button>(manager, "buttonRemovePage").Enabled);
         }
 
         [Fact]
@@ -201,6 +212,11 @@ namespace EasyZAWeb.Tests
             Assert.Equal(File.ReadAllText(Path.Combine(output, "Default.html")), File.ReadAllText(Path.Combine(output, "Main.html")));
             Assert.Contains(">Home</a>", File.ReadAllText(Path.Combine(output, "About.html")));
             Assert.True(File.Exists(Path.Combine(output, "images", "logo.png")));
+
+            // A missing picture stops it with its error, back in the starting folder.
+            File.Delete(Path.Combine(Dir, "images", "logo.png"));
+            Assert.ThrowsAny<IOException>(() => Ui.Answer(() => Ui.Click(manager, "buttonCreateSite"), Ui.Folder(output)));
+            Assert.Equal(Dir, Directory.GetCurrentDirectory());
         }
 
         [Fact]
