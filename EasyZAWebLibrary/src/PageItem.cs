@@ -556,11 +556,8 @@ namespace EasyZAWeb.Library
             // The handler reads its PageItem from Tag, not from this.
             btnAction.Tag = this;
             rdoNormal.Checked = true;
-            // Each button is wired to the handler whose name holds the opposite direction. The
-            // comments on the two handlers describe what each one actually does to the child
-            // index.
-            btnSendForward.Click += new EventHandler(anActionSendBackwardButton_Click);
-            btnSendBackward.Click += new EventHandler(anActionSendForwardButton_Click);
+            btnSendForward.Click += new EventHandler(anActionSendForwardButton_Click);
+            btnSendBackward.Click += new EventHandler(anActionSendBackwardButton_Click);
 
             if (allowImageSizing == false)
             {
@@ -595,7 +592,7 @@ namespace EasyZAWeb.Library
         /// Wired to the "Send Backward" button. It moves this control one place later in its
         /// parent's Controls collection.
         /// </summary>
-        private void anActionSendForwardButton_Click(object sender, EventArgs e)
+        private void anActionSendBackwardButton_Click(object sender, EventArgs e)
         {
             int currentIndex = designerControl.Parent.Controls.IndexOf(designerControl);
             // IndexOf is always smaller than Count for a child, so this check always passes.
@@ -611,7 +608,7 @@ namespace EasyZAWeb.Library
         /// collection, which Windows Forms draws in front. Index 0 is already frontmost and is left
         /// alone.
         /// </summary>
-        private void anActionSendBackwardButton_Click(object sender, EventArgs e)
+        private void anActionSendForwardButton_Click(object sender, EventArgs e)
         {
             int currentIndex = designerControl.Parent.Controls.IndexOf(designerControl);
             if (currentIndex > 0)
