@@ -66,13 +66,13 @@ namespace EasyZAWeb.Designer
             // Example: "<p><div>x</div>" gives indexes 3 and 9, so the length is 6 and the result
             // is "<div>x". If either tag is missing, or "</div>" comes first, Substring throws
             // ArgumentOutOfRangeException.
-            int indexTidEkran = htmlCode.IndexOf("<div");
+            int indexDivStart = htmlCode.IndexOf("<div");
  
-            int indexTidLabel = htmlCode.IndexOf("</div>");
+            int indexDivEnd = htmlCode.IndexOf("</div>");
 
-            string kod = htmlCode.Substring(indexTidEkran, indexTidLabel - indexTidEkran);
+            string firstDiv = htmlCode.Substring(indexDivStart, indexDivEnd - indexDivStart);
 
-            if (kod.Contains("name=\"Label\""))
+            if (firstDiv.Contains("name=\"Label\""))
             {
             }
         }

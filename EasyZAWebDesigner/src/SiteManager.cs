@@ -37,7 +37,7 @@ namespace EasyZAWeb.Designer
         private PictureBox pictureBox1;
         private Label labelTrailStatus;
         private Button buttonHostNow;
-        private Button button2;
+        private Button buttonHelp;
 
         private IContainer components = null;
         public WebSite TheWebsite;
@@ -79,7 +79,7 @@ namespace EasyZAWeb.Designer
             this.textBoxPageName = new TextBox();
             this.label1 = new Label();
             this.labelTrailStatus = new Label();
-            this.button2 = new Button();
+            this.buttonHelp = new Button();
             this.buttonHostNow = new Button();
             this.pictureBox1 = new PictureBox();
             this.buttonCreateSite = new Button();
@@ -236,16 +236,16 @@ namespace EasyZAWeb.Designer
             this.labelTrailStatus.Size = new Size(0, 13);
             this.labelTrailStatus.TabIndex = 17;
             // 
-            // button2
+            // buttonHelp
             // 
-            this.button2.BackColor = SystemColors.Menu;
-            this.button2.BackgroundImage = EasyZAWeb.Designer.Properties.Resources.help;
-            this.button2.BackgroundImageLayout = ImageLayout.Stretch;
-            this.button2.Location = new Point(728, 420);
-            this.button2.Name = "button2";
-            this.button2.Size = new Size(174, 52);
-            this.button2.TabIndex = 19;
-            this.button2.UseVisualStyleBackColor = false;
+            this.buttonHelp.BackColor = SystemColors.Menu;
+            this.buttonHelp.BackgroundImage = EasyZAWeb.Designer.Properties.Resources.help;
+            this.buttonHelp.BackgroundImageLayout = ImageLayout.Stretch;
+            this.buttonHelp.Location = new Point(728, 420);
+            this.buttonHelp.Name = "buttonHelp";
+            this.buttonHelp.Size = new Size(174, 52);
+            this.buttonHelp.TabIndex = 19;
+            this.buttonHelp.UseVisualStyleBackColor = false;
             // 
             // buttonHostNow
             // 
@@ -323,7 +323,7 @@ namespace EasyZAWeb.Designer
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(914, 545);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this.buttonHostNow);
             this.Controls.Add(this.labelTrailStatus);
             this.Controls.Add(this.pictureBox1);

@@ -67,9 +67,9 @@ namespace EasyZAWeb.Library
             : base(ParentForm, ParentPropertyPanel)
         {
 			// Kept in a field as well as in designerControl.
-			aLinkLabel = new System.Windows.Forms.Label();
-            aLinkLabel.Text = "Click To Enter Text";
-			designerControl = aLinkLabel;
+			aLabel = new System.Windows.Forms.Label();
+            aLabel.Text = "Click To Enter Text";
+			designerControl = aLabel;
             designerControl.MouseClick += new MouseEventHandler(OnClick_Designer);
             designerControl.MouseDown += new MouseEventHandler(OnMouseDown_Designer);
             designerControl.MouseMove += new MouseEventHandler(OnMouseMove_Designer);
@@ -119,6 +119,6 @@ namespace EasyZAWeb.Library
             }
 
         }
-		private System.Windows.Forms.Label aLinkLabel;
+		private System.Windows.Forms.Label aLabel;
 	}
 }
