@@ -79,46 +79,32 @@ namespace EasyZAWeb.Library
             // Heading, is made below through its (Form, Panel) constructor.
             if (this.GetType() == typeof(Image))
             {
-                Image theImage = (Image)this;
-                Image aImage = new Image(ParentForm, ParentPropertyPanel);
-                aPageItem = aImage;
+                aPageItem = new Image(ParentForm, ParentPropertyPanel);
             }
             if (this.GetType() == typeof(LinkImage))
             {
-                LinkImage thePageItem = (LinkImage)this;
-                LinkImage aPageItem2 = new LinkImage(ParentForm, ParentPropertyPanel);
-                aPageItem = aPageItem2;
+                aPageItem = new LinkImage(ParentForm, ParentPropertyPanel);
             }
             if (this.GetType() == typeof(Link))
             {
-                Link theLink = (Link)this;
-                Link aLink = new Link(ParentForm, ParentPropertyPanel);
-                aPageItem = aLink;
+                aPageItem = new Link(ParentForm, ParentPropertyPanel);
             }
             if (this.GetType() == typeof(EasyZAWeb.Library.Label))
             {
-                EasyZAWeb.Library.Label theLabel = (EasyZAWeb.Library.Label)this;
-                EasyZAWeb.Library.Label aLabel = new EasyZAWeb.Library.Label(ParentForm, ParentPropertyPanel);
-                aPageItem = aLabel;
+                aPageItem = new EasyZAWeb.Library.Label(ParentForm, ParentPropertyPanel);
             }
             if (this.GetType() == typeof(AdsenseAdd200x200))
             {
-                AdsenseAdd200x200 theAdd = (AdsenseAdd200x200)this;
-                AdsenseAdd200x200 anAdd = new AdsenseAdd200x200(ParentForm, ParentPropertyPanel);
-                aPageItem = anAdd;
+                aPageItem = new AdsenseAdd200x200(ParentForm, ParentPropertyPanel);
             }
             if (this.GetType() == typeof(AdsenseAdd728x90))
             {
-                AdsenseAdd728x90 theAdd = (AdsenseAdd728x90)this;
-                AdsenseAdd728x90 anAdd = new AdsenseAdd728x90(ParentForm, ParentPropertyPanel);
-                aPageItem = anAdd;
+                aPageItem = new AdsenseAdd728x90(ParentForm, ParentPropertyPanel);
             }
 
             if (this.GetType() == typeof(YouTubeVideo))
             {
-                YouTubeVideo theYouTube = (YouTubeVideo)this;
-                YouTubeVideo aYouTube = new YouTubeVideo(ParentForm, ParentPropertyPanel);
-                aPageItem = aYouTube;
+                aPageItem = new YouTubeVideo(ParentForm, ParentPropertyPanel);
             }
             // Such a type makes no control of its own, so it gets the plain one that
             // InitializeDesignerControl gives it.
@@ -182,46 +168,32 @@ namespace EasyZAWeb.Library
             // below through its (Form, Panel) constructor, with no form or panel.
             if (this.GetType() == typeof(Image))
             {
-                Image theImage = (Image)this;
-                Image aImage = new Image();
-                aPageItem = aImage;
+                aPageItem = new Image();
             }
             if (this.GetType() == typeof(LinkImage))
             {
-                LinkImage thePageItem = (LinkImage)this;
-                LinkImage aPageItem2 = new LinkImage();
-                aPageItem = aPageItem2;
+                aPageItem = new LinkImage();
             }
             if (this.GetType() == typeof(Link))
             {
-                Link theLink = (Link)this;
-                Link aLink = new Link();
-                aPageItem = aLink;
+                aPageItem = new Link();
             }
             if (this.GetType() == typeof(EasyZAWeb.Library.Label))
             {
-                EasyZAWeb.Library.Label theLabel = (EasyZAWeb.Library.Label)this;
-                EasyZAWeb.Library.Label aLabel = new EasyZAWeb.Library.Label();
-                aPageItem = aLabel;
+                aPageItem = new EasyZAWeb.Library.Label();
             }
             if (this.GetType() == typeof(AdsenseAdd200x200))
             {
-                AdsenseAdd200x200 theAdd = (AdsenseAdd200x200)this;
-                AdsenseAdd200x200 anAdd = new AdsenseAdd200x200();
-                aPageItem = anAdd;
+                aPageItem = new AdsenseAdd200x200();
             }
             if (this.GetType() == typeof(AdsenseAdd728x90))
             {
-                AdsenseAdd728x90 theAdd = (AdsenseAdd728x90)this;
-                AdsenseAdd728x90 anAdd = new AdsenseAdd728x90();
-                aPageItem = anAdd;
+                aPageItem = new AdsenseAdd728x90();
             }
 
             if (this.GetType() == typeof(YouTubeVideo))
             {
-                YouTubeVideo theYouTube = (YouTubeVideo)this;
-                YouTubeVideo aYouTube = new YouTubeVideo();
-                aPageItem = aYouTube;
+                aPageItem = new YouTubeVideo();
             }
             if (aPageItem == null)
                 aPageItem = (PageItem)Activator.CreateInstance(this.GetType(), new object[] { null, null });
@@ -333,9 +305,8 @@ namespace EasyZAWeb.Library
                         // 10-pixel floor below still applies.
                         if (e.Location.X != 0 && designerControl.Width != 0)
                         {
-                            // Multiplying by 100 and then dividing by 100 in integer arithmetic
-                            // returns e.Location.X unchanged. With originalWidth 100, a press at X
-                            // 98 and a current X 120, the new width is 100 + 120 - 98 = 122.
+                            // With originalWidth 100, a press at X 98 and a current X 120, the new
+                            // width is 100 + 120 - 98 = 122.
                             // A press in the left band moves the left edge: the control moves with
                             // the pointer and widens by as much as it moved left.
                             if (DesignerMouseXOffset <= 5)
@@ -344,7 +315,7 @@ namespace EasyZAWeb.Library
                                 designerControl.Width = designerControl.Width - e.Location.X + DesignerMouseXOffset;
                             }
                             else
-                                designerControl.Width = (originalWidth + e.Location.X * 100 / 100) - DesignerMouseXOffset;
+                                designerControl.Width = originalWidth + e.Location.X - DesignerMouseXOffset;
                             // A width of zero or less is clamped to 10, so the control never
                             // collapses out of reach.
                             if (designerControl.Width <= 0)
@@ -374,7 +345,7 @@ namespace EasyZAWeb.Library
                                 designerControl.Height = designerControl.Height - e.Location.Y + DesignerMouseYOffset;
                             }
                             else
-                                designerControl.Height = (originalHeight + e.Location.Y * 100 / 100) - DesignerMouseYOffset;
+                                designerControl.Height = originalHeight + e.Location.Y - DesignerMouseYOffset;
                             if (designerControl.Height <= 0)
                             {
                                 designerControl.Height = 10;
