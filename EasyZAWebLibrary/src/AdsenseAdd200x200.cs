@@ -30,7 +30,6 @@ namespace EasyZAWeb.Library
             if(this.YouTubeInformation == null)
                 this.YouTubeInformation = new YouTubeInformation();
            
-            String repeatStyle = "background-repeat:repeat";
             String aDivString = "<div name=\"Image\" " + "style=\" " + "position:absolute; " +  "left:" + designerControl.Location.X + "px; " + "top:" + designerControl.Location.Y + "px; " + "width:200px; " + "height:200px; " + "overflow:hidden;\">";
 
             aDivString += @"
@@ -59,10 +58,7 @@ src=""http://pagead2.googlesyndication.com/pagead/show_ads.js"">
         /// </summary>
         public override Boolean ReadFromHTMLDiv(String divHTML)
         {
-            bool problemFound = false;
-
-            
-            return problemFound;
+            return false;
         }
         /// <summary>
         /// The PictureBox stands in for the ad while designing; only its location is used when
@@ -101,9 +97,7 @@ src=""http://pagead2.googlesyndication.com/pagead/show_ads.js"">
 
         public override Panel GenerateDesignerPropertyPanel(Boolean TextEnabled, Boolean allowImageSizing)
         {
-            Panel ReturnValue = base.GenerateDesignerPropertyPanel(TextEnabled, allowImageSizing);
-
-            return ReturnValue;
+            return base.GenerateDesignerPropertyPanel(TextEnabled, allowImageSizing);
         }
         private void aBorderCheckBox_Click(Object sender, EventArgs e)
         {

@@ -71,8 +71,7 @@ namespace EasyZAWeb.Library
         /// </summary>
         public override Boolean ReadFromHTMLDiv(String divHTML)
         {
-            bool problemFound = false;
-            return problemFound;
+            return false;
         }
         public Image(Form ParentForm, Panel ParentPropertyPanel)
             : base(ParentForm, ParentPropertyPanel)

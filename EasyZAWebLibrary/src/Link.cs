@@ -60,8 +60,7 @@ namespace EasyZAWeb.Library
         /// </summary>
         public override Boolean ReadFromHTMLDiv(String divHTML)
         {
-            bool problemFound = false;
-            return problemFound;
+            return false;
         }
         public Link()
         {

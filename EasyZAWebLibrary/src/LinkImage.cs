@@ -84,8 +84,7 @@ namespace EasyZAWeb.Library
         /// </summary>
         public override Boolean ReadFromHTMLDiv(String divHTML)
         {
-            bool problemFound = false;
-            return problemFound;
+            return false;
         }
         public LinkImage(Form ParentForm, Panel ParentPropertyPanel)
             : base(ParentForm, ParentPropertyPanel)

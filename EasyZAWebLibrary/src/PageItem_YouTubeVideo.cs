@@ -30,7 +30,6 @@ namespace EasyZAWeb.Library
             if (YouTubeInformation == null)
                 YouTubeInformation = new YouTubeInformation();
 
-            String TheStyle = "background-repeat:repeat";
             // A null URL becomes empty, which writes src="" rather than failing.
             if (YouTubeInformation.YouTubeURL == null)
             {
@@ -64,9 +63,7 @@ namespace EasyZAWeb.Library
         /// </summary>
         public override bool ReadFromHTMLDiv(String divHTML)
         {
-            bool worked = false;
-            
-            return worked;
+            return false;
         }
 
         /// <summary>
@@ -119,8 +116,7 @@ namespace EasyZAWeb.Library
 
         public override System.Windows.Forms.Panel GenerateDesignerPropertyPanel(bool TextEnabled, bool allowImageSizing)
         {
-            Panel aPanel = base.GenerateDesignerPropertyPanel(TextEnabled, allowImageSizing);
-            return aPanel;
+            return base.GenerateDesignerPropertyPanel(TextEnabled, allowImageSizing);
         }
     }
 }
